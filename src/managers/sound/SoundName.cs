@@ -5,6 +5,7 @@ namespace managers.sound
     /// </summary>
     public enum SoundName
     {
-        ButtonClick = 1
+        ButtonClick = 1,
+        StartEngine
     }
 }
