@@ -59,9 +59,12 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object
         {
-            var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path ?? "") ?? "");
+            if (string.IsNullOrEmpty(path))
+                return null;
+
+            var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
             var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
-            if (string.IsNullOrEmpty(path) || file == null)
+            if (file == null)
                 return null;
 
             Object asset = typeof(T) == typeof(TextAsset) ? new TextAsset { text = File.ReadAllText(file) } : new Sprite();
