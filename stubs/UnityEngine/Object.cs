@@ -160,7 +160,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return _localEulerAngles; } set { _localEulerAngles = value; } }
         public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 
-        public Transform parent { get { return _parent; } set { SetParent(value); } }
+        public Transform parent { get { return _parent; } }
 
         public int childCount { get { return _children.Count; } }
 
