@@ -60,6 +60,11 @@ namespace DG.Tweening
             return this;
         }
 
+        internal static int Kill(Transform target)
+        {
+            return _running.RemoveAll(x => x._target == target);
+        }
+
         private static void Step()
         {
             foreach (var tween in _running.ToArray())
@@ -93,6 +98,14 @@ namespace DG.Tweening
         public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
             return new Tween(target, target.localPosition, endValue, duration, v => target.localPosition = v);
+        }
+
+        /// <summary>
+        /// Stops the target's running tweens where they are, without calling OnComplete.
+        /// </summary>
+        public static int DOKill(this Transform target)
+        {
+            return Tween.Kill(target);
         }
 
         public static Tween DOLocalRotate(this Transform target, Vector3 endValue, float duration)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using neptune.ui.core;
@@ -12,6 +13,9 @@ namespace neptune.ui.popup
     public class NPopupManager : NUIManager
     {
         public GameObject Overlay;
+
+        // Popups whose hide slide is running. They stay in the open list until it completes.
+        private List<NUI> _hidingUIList = new List<NUI>();
 
         #region Unity Functions
 
@@ -33,9 +37,15 @@ namespace neptune.ui.popup
         protected override void OnShowRequest<T>(T ui)
         {
             // A popup that is already open, which can only be an Instance-mode one, is not shown
-            // or animated again.
+            // or animated again, unless it is closing: its hide slide stops and it is shown anew.
             if (this._openUIList.Contains(ui))
-                return;
+            {
+                if (!this._hidingUIList.Remove(ui))
+                    return;
+
+                ui.transform.DOKill();
+                this._openUIList.Remove(ui);
+            }
 
             // The popup is placed off-screen first so the show tween starts from above.
             this.InitUIPosition(ui);
@@ -54,8 +64,8 @@ namespace neptune.ui.popup
         {
             if (this._openUIList.Count > 0)
             {
-                // The last entry is the most recently shown popup.
-                NPopup popup = this._openUIList[this._openUIList.Count - 1] as NPopup;
+                // The last entry not already closing is the most recently shown popup.
+                NPopup popup = this._openUIList.FindLast(x => !this._hidingUIList.Contains(x)) as NPopup;
 
                 if (popup != null)
                     this.Hide(popup);
@@ -69,11 +79,16 @@ namespace neptune.ui.popup
 
         protected override void OnHideRequest<T>(T ui)
         {
+            // A popup already closing is not hidden again.
+            if (this._hidingUIList.Contains(ui))
+                return;
+
             base.OnHideRequest<T>(ui);
+            this._hidingUIList.Add(ui);
 
             // The overlay goes away as soon as the last popup starts closing. The popup stays in
             // the list until its animation finishes.
-            if (this._openUIList.Count == 1)
+            if (this._openUIList.Count == this._hidingUIList.Count)
             {
                 this.HideOverlay();
             }
@@ -116,7 +131,8 @@ namespace neptune.ui.popup
         void OnPlayHideAnimComplete(object objUI)
         {
             NPopup popup = objUI as NPopup;
-            // The popup is removed from the list only here, after the 0.15 s slide completes.
+            // The popup is removed from the lists only here, after the 0.15 s slide completes.
+            this._hidingUIList.Remove(popup);
             this.HideAccept<NPopup>(popup);
 
             if (this._openUIList.Count == 0)
