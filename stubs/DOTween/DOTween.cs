@@ -69,6 +69,10 @@ namespace DG.Tweening
         {
             foreach (var tween in _running.ToArray())
             {
+                // A tween killed earlier in this step is not run.
+                if (!_running.Contains(tween))
+                    continue;
+
                 if (!tween._target)
                 {
                     _running.Remove(tween);
