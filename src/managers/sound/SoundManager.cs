@@ -20,9 +20,7 @@ namespace managers.sound
         /// </summary>
         protected override bool OnAllowPlay ()
         {
-            bool result = data.DataManagers.Instance.SettingsDataManager.UserDataCollection.AppSettingData.SoundOn;
-            
-            return result; 
+            return data.DataManagers.Instance.SettingsDataManager.UserDataCollection.AppSettingData.SoundOn;
         }
 	}
 }

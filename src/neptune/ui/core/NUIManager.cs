@@ -145,11 +145,9 @@ namespace neptune.ui.core
 
         public T GetUI<T>() where T : NUI
         {
-            T t = null;
             // The entry's NUI object must be named after the class, in any letter case. This
             // returns the registered object, not a Prefab clone.
-            t = this.GetRegisterData(typeof(T).Name).NUI as T;
-            return t;
+            return this.GetRegisterData(typeof(T).Name).NUI as T;
         }
 
         public NUIRegisterData GetRegisterData(string name)
