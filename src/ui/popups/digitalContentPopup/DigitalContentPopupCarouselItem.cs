@@ -51,10 +51,10 @@ namespace ui.popups.digitalContentPopup
 			TxtInfo.text = _digitalContentData.Info;
 
 			// The icon is kept as in the prefab when the sprite path loads nothing.
-			Sprite spriteTest = NAsset.GetSpriteFromPath(_digitalContentData.SpriteName);
-			if (spriteTest != null)
+			Sprite sprite = NAsset.GetSpriteFromPath(_digitalContentData.SpriteName);
+			if (sprite != null)
             {
-                ImgIcon.sprite = spriteTest;
+                ImgIcon.sprite = sprite;
             }
 		}
 
